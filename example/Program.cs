@@ -40,10 +40,9 @@ static class Program
           Texts(list.Parent).First(t => t.Text == (w[0] == "add" ? "+" : "Calculate")).PerformClick();
           break;
         case "stack":
-          list.FindViewHolderForAdapterPosition(row).ItemView.FindViewById<EditText>(Resource.Id.Stack).Text = text;
-          break;
         case "payout":
-          list.FindViewHolderForAdapterPosition(row).ItemView.FindViewById<EditText>(Resource.Id.Payout).Text = text;
+          int id = w[0] == "stack" ? Resource.Id.Stack : Resource.Id.Payout;
+          list.FindViewHolderForAdapterPosition(row).ItemView.FindViewById<EditText>(id).Text = text;
           break;
         case "swipe":
           list.Swipe(row, ItemTouchHelper.Left);
