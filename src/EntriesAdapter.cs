@@ -87,6 +87,7 @@ namespace PokerMateICM
           // Calculate runs again.
           e.estimated = -1.0; // Reset Eq.calculation
           mEntries.Set(evh.AdapterPosition - 1, e);
+          evh.Estimated.Text = "N/A";
           Log.Info(TAG, string.Format("Change Stack of {0} to ${1}", evh.AdapterPosition, e.stack));
           mEntries.LogDump();
         };

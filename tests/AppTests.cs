@@ -65,6 +65,7 @@ namespace PokerMateICM.Tests
       Field<EditText>(2, Resource.Id.Stack).Text = "2500";
       Assert.Equal(2500, Model.Get(1).stack);
       Assert.Equal(-1.0, Model.Get(1).estimated);
+      Assert.Equal("2 50 2500 N/A", Rows()[1]);
       Field<EditText>(3, Resource.Id.Stack).Text = "x";
       Assert.Equal(0, Model.Get(2).stack);
       Assert.Equal(1000, Model.Get(0).stack);
