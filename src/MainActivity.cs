@@ -34,26 +34,26 @@ namespace PokerMateICM
       // Rows are sorted by stack, largest first, so place i gets the i-th biggest stack. Payouts
       // are sorted on their own, which keeps the highest prize at place 0 whatever order the rows
       // were typed in.
-      Entry[] stacks= mEntries.GetEntries().OrderByDescending(bo => bo.stack).ToArray();
-      double[] p = stacks.Select(x => Convert.ToDouble(x.payout)).OrderByDescending(x => x).ToArray();
-      double[] s = stacks.Select(x => Convert.ToDouble(x.stack)).ToArray();
-      // p, s and stacks all have one element per entry, so i is both an index into the sorted
+      Entry[] byStack= mEntries.GetEntries().OrderByDescending(x => x.stack).ToArray();
+      double[] p = byStack.Select(x => Convert.ToDouble(x.payout)).OrderByDescending(x => x).ToArray();
+      double[] s = byStack.Select(x => Convert.ToDouble(x.stack)).ToArray();
+      // p, s and byStack all have one element per entry, so i is both an index into the sorted
       // arrays and a row of mEntries.
       for (int i = 0; i < p.Length; i++)
       {
         double eq = ICM.ICM.getEquity(p, s, i);
-        Entry e2 = mEntries.Get(i);
+        Entry en = mEntries.Get(i);
         // Writing back the sorted stack moves stacks between rows while each row keeps its payout.
         // Only rows whose stack or equity actually changed are rebound.
-        if( (e2.stack != stacks[i].stack) || (e2.estimated != eq))
+        if( (en.stack != byStack[i].stack) || (en.estimated != eq))
         {
-          e2.stack = stacks[i].stack;
-          e2.estimated = eq;
-          mEntries.Set(i, e2);
+          en.stack = byStack[i].stack;
+          en.estimated = eq;
+          mEntries.Set(i, en);
           // The adapter shows a header at position 0, so entry i sits at adapter position i + 1.
           mEntriesAdapter.NotifyItemChanged(i + 1);  // The estimates of all stacks has changed since we sorted it by stack size 
         }
-        Log.Info(TAG, string.Format("Equity: ${0}, Pos={1}, Stack:${2}", eq, i, stacks[i].stack));
+        Log.Info(TAG, string.Format("Equity: ${0}, Pos={1}, Stack:${2}", eq, i, byStack[i].stack));
       }
     }
 
@@ -110,13 +110,13 @@ namespace PokerMateICM
       // Each array keeps list order, so the restore in OnCreate rebuilds the same rows with the
       // same estimates.
       List<Entry> el = mEntries.GetEntries();
-      int[] sta = el.Select(x => x.stack).ToArray(); 
-      int[] sto = el.Select(x => x.payout).ToArray();
-      double[] esti = el.Select(x => x.estimated).ToArray();
+      int[] stacks = el.Select(x => x.stack).ToArray(); 
+      int[] payouts = el.Select(x => x.payout).ToArray();
+      double[] estimates = el.Select(x => x.estimated).ToArray();
       
-      outState.PutIntArray("stacks", sta);
-      outState.PutIntArray("payouts", sto);
-      outState.PutDoubleArray("estimates", esti);
+      outState.PutIntArray("stacks", stacks);
+      outState.PutIntArray("payouts", payouts);
+      outState.PutDoubleArray("estimates", estimates);
       base.OnSaveInstanceState(outState);
     }
     public void OnDragStateChanged(int state)
