@@ -52,7 +52,7 @@ namespace PokerMateICM
         vh.Payout.Text = string.Format("{0}", mEntries.Get(position - 1).payout);
         double est = mEntries.Get(position - 1).estimated;
         // A negative estimate means not yet calculated. Otherwise it is formatted as currency.
-        vh.Estimated.Text = est < 0 ? "N/A" : string.Format("{0}", est.ToString("C"));
+        vh.Estimated.Text = est < 0 ? "N/A" : est.ToString("C");
         inBind = false;        
       }
     }
@@ -74,7 +74,7 @@ namespace PokerMateICM
 
         // The handlers are attached once per holder, not per bind. They find their row through
         // AdapterPosition, so they follow whatever entry the recycled holder currently shows.
-        evh.Stack.TextChanged += delegate (object __, TextChangedEventArgs _)
+        evh.Stack.TextChanged += delegate
         {
           if (inBind)
           {
@@ -92,7 +92,7 @@ namespace PokerMateICM
           mEntries.LogDump();
         };
         // Unlike a stack edit, a payout edit leaves the estimate as it was.
-        evh.Payout.TextChanged += delegate (object __, TextChangedEventArgs _)
+        evh.Payout.TextChanged += delegate
         {
           if (inBind)
           {
@@ -112,8 +112,7 @@ namespace PokerMateICM
         if (viewType == TYPE_HEADER)
         {
           View v = LayoutInflater.From(parent.Context).Inflate(Resource.Layout.ListHeader, parent, false);
-          HeaderViewHolder hvh = new HeaderViewHolder(v);
-          return hvh;
+          return new HeaderViewHolder(v);
         }
       }
       // Only reached if a view type other than the two returned by GetItemViewType is requested.

@@ -78,7 +78,6 @@ namespace PokerMateICM
       mLayoutManager = new LinearLayoutManager(this);
       mRecyclerView = FindViewById<RecyclerView>(Resource.Id.recyclerview);
       mRecyclerView.SetLayoutManager(mLayoutManager);
-      RecyclerView.ItemAnimator anim = mRecyclerView.GetItemAnimator();
 
       if (bundle == null)
       {
